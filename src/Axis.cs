@@ -1,0 +1,10 @@
+namespace IDEA.Mathematics;
+
+/// <summary>
+/// Stored as a byte.
+/// </summary>
+public enum Axis : byte
+{
+    X,
+    Y
+}
