@@ -423,7 +423,7 @@ public static class GeometryUtilities
   /// - <see langword="true"/> if the value provided is within the specified range, includes the minimum and maximum values;<br/>
   /// - <see langword="false"/> otherwise.
   /// </returns>
-  public static bool IsInRange(double value, double min, double max)
+  public static bool IsInRange(this double value, double min, double max)
    => value <= max && value >= min;
    
   /// <summary>

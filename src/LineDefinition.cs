@@ -1,4 +1,3 @@
-using IDEA.CommonModels.Extensions;
 using IDEA.CommonModels.Geometry;
 using IDEA.Mathematics.Interfaces;
 using System.Drawing;
