@@ -388,13 +388,13 @@ public static class GeometryUtilities
     if(ydiff > default(int) && xdiff > default(int))
       return angle;
 
-    if(ydiff > default(int) && xdiff < default(int))
+    if(ydiff >= default(int) && xdiff < default(int))
       return (0.5 * Math.PI - angle) + (0.5 * Math.PI);
 
     if(ydiff < default(int) && xdiff < default(int))
       return angle + Math.PI;
 
-    if(ydiff < default(int) && xdiff > default(int))
+    if(ydiff < default(int) && xdiff >= default(int))
       return ((0.5 * Math.PI) - angle) + (1.5 * Math.PI);
 
     return angle;
