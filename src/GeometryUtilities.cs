@@ -103,12 +103,15 @@ public static class GeometryUtilities
       int nextIndex = (index + 1) % polygon.Count;
       if(DoIntersect(polygon[index], polygon[nextIndex], testPoint, extendedPointX))
       {
-        // An edge collinear with the test point decides the result at once: the point is either on
-        // that boundary edge or not, and no further crossings are counted.
-        if(Orientation(polygon[index], testPoint, polygon[nextIndex]) == default(int))
-          return OnSegment(polygon[index], testPoint, polygon[nextIndex]);
+        // A test point on a boundary edge counts as inside; an edge along the ray away from it
+        // adds no crossing.
+        if(Orientation(polygon[index], testPoint, polygon[nextIndex]) == default(int) && OnSegment(polygon[index], testPoint, polygon[nextIndex]))
+          return true;
 
-        ++count;
+        // An edge crosses only when one end lies above the point's Y and the other does not, so a
+        // vertex on the ray is counted once.
+        if((polygon[index].Y > testPoint.Y) != (polygon[nextIndex].Y > testPoint.Y))
+          ++count;
       }
 
       index = nextIndex;
