@@ -760,10 +760,10 @@ public static class GeometryUtilities
     if(!ygreater)
       ydeltaPx = -1 * ydeltaPx;
 
-    // Casting truncates toward zero, so a delta of 6.9 moves by 6. P1 stays fixed and only P2
-    // moves.
-    var p2x = (int)xdeltaPx + line.P1.X;
-    var p2y = (int)ydeltaPx + line.P1.Y;
+    // Casting truncates toward zero, so a delta of 6.9 moves by 6; rounding to 9 decimals first
+    // lets 7.999999999999999 land on 8. P1 stays fixed and only P2 moves.
+    var p2x = (int)Math.Round(xdeltaPx, 9) + line.P1.X;
+    var p2y = (int)Math.Round(ydeltaPx, 9) + line.P1.Y;
     var newP2 = new Point(p2x, p2y);
 
     var newLine = new LineSegment(line.P1, newP2);
