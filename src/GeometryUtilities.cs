@@ -24,7 +24,7 @@ public static class GeometryUtilities
     // C# remainder keeps the sign of the dividend, so -30 % 360 gives -30 and the branch below
     // lifts it to 330. Results lie in [0, 360), and 720 becomes 0.
     var retValue = angle % CircleCycleInDegrees;
-    if (retValue < default(int))
+    if (retValue < 0)
       retValue += CircleCycleInDegrees;
 
     return retValue;
@@ -95,7 +95,7 @@ public static class GeometryUtilities
     PointD extendedPointX = new(double.MaxValue, testPoint.Y);
 
     int count = 0;
-    int index = default(int);
+    int index = 0;
     // Every edge is visited once, including the closing edge from the last vertex back to the
     // first. The loop ends when the index wraps back to 0.
     do
@@ -105,7 +105,7 @@ public static class GeometryUtilities
       {
         // A test point on a boundary edge counts as inside; an edge along the ray away from it
         // adds no crossing.
-        if(Orientation(polygon[index], testPoint, polygon[nextIndex]) == default(int) && OnSegment(polygon[index], testPoint, polygon[nextIndex]))
+        if(Orientation(polygon[index], testPoint, polygon[nextIndex]) == 0 && OnSegment(polygon[index], testPoint, polygon[nextIndex]))
           return true;
 
         // An edge crosses only when one end lies above the point's Y and the other does not, so a
@@ -115,7 +115,7 @@ public static class GeometryUtilities
       }
 
       index = nextIndex;
-    } while(index != default);
+    } while(index != 0);
 
     // An odd number of crossings means the point is inside.
     return count % 2 == 1;
@@ -152,10 +152,10 @@ public static class GeometryUtilities
     // val is the sign of the cross product of pq and qr. The zero test is exact, so nearly
     // collinear floating-point triples count as turning. 1 means clockwise when Y grows upward:
     // (0, 0), (1, 0), (1, -1) gives 1.
-    if(val == default)
+    if(val == 0)
       return 0;
 
-    return (val > default(double)) ? 1u : 2u;
+    return (val > 0) ? 1u : 2u;
   }
 
   /// <summary>
@@ -331,7 +331,7 @@ public static class GeometryUtilities
   {
     // Coincident points have no defined direction, so 0 is returned.
     if(start.Equals(end) || start.Equals(center) || center.Equals(end))
-      return default(double);
+      return 0;
 
     var firstSubAngle  = Math.Atan2(start.Y - center.Y, start.X - center.X);
     var secondSubAngle = Math.Atan2(end.Y - center.Y, end.X - center.X);
@@ -353,7 +353,7 @@ public static class GeometryUtilities
   public static double GetAngle(Point start, Point end, Point center, bool resultInDegrees = true)
   {
     if(start.Equals(end) || start.Equals(center) || center.Equals(end))
-      return default(double);
+      return 0;
 
     var firstSubAngle  = Math.Atan2(start.Y - center.Y, start.X - center.X);
     var secondSubAngle = Math.Atan2(end.Y - center.Y, end.X - center.X);
@@ -388,16 +388,16 @@ public static class GeometryUtilities
     // quadrant. For X -1 and Y 1 the base is π/4, returned as 3π/4.
     var angle = Math.Atan2(Math.Abs(ydiff), Math.Abs(xdiff));
 
-    if(ydiff > default(int) && xdiff > default(int))
+    if(ydiff > 0 && xdiff > 0)
       return angle;
 
-    if(ydiff >= default(int) && xdiff < default(int))
+    if(ydiff >= 0 && xdiff < 0)
       return (0.5 * Math.PI - angle) + (0.5 * Math.PI);
 
-    if(ydiff < default(int) && xdiff < default(int))
+    if(ydiff < 0 && xdiff < 0)
       return angle + Math.PI;
 
-    if(ydiff < default(int) && xdiff >= default(int))
+    if(ydiff < 0 && xdiff >= 0)
       return ((0.5 * Math.PI) - angle) + (1.5 * Math.PI);
 
     return angle;
@@ -622,7 +622,7 @@ public static class GeometryUtilities
 
     // With two segments there is a single intersection, and if it is missing the result is null.
     return intersections.Any(i => !i.HasValue)
-                ? default(Point?)
+                ? null
                 : GetCommonPoint(intersections.Select(i => i.Value));
   }
 
@@ -670,7 +670,7 @@ public static class GeometryUtilities
   {
     // pointSet may be enumerated several times below.
     if(pointSet is null || !pointSet.Any())
-      return default(Point?);
+      return null;
 
     if(pointSet.Count() == 1)
       return pointSet.First();
@@ -683,7 +683,7 @@ public static class GeometryUtilities
     foreach(var item in restOfPoints)
     {
       if((referencedPoint.X != item.X) || (referencedPoint.Y != item.Y))
-        return default(Point?);
+        return null;
     }
 
     return referencedPoint;
@@ -784,8 +784,8 @@ public static class GeometryUtilities
   }
   public static double GetAdaptedAngle(double angle, double NaturalPositionAngle = 90.0, RotationOrientation positiveDirection = RotationOrientation.Clockwise)
   {
-    // The angle is added when positiveDirection is the enum's zero value and subtracted otherwise.
+    // The angle is added when positiveDirection is CounterClockwise and subtracted otherwise.
     // With 90 and 30 that gives 120 or 60.
-    return NaturalPositionAngle + (positiveDirection == default(RotationOrientation) ? angle : -angle);
+    return NaturalPositionAngle + (positiveDirection == RotationOrientation.CounterClockwise ? angle : -angle);
   }
 }
