@@ -45,36 +45,35 @@ public static class GeometryUtilities
 
     var verticalLines = definitions.Count(d => d.IsVerticalLine);
     var horizontalLines = definitions.Count(d => d.IsHorizontalLine);
-    var oblicuous = definitions.Count() - verticalLines - horizontalLines;
+    var obliqueLines = definitions.Count() - verticalLines - horizontalLines;
 
     if(verticalLines > 0)
     {
       if(horizontalLines > 0)
         throw new ArgumentException("Could not get the average value of the found lines. At least one line is vertical and another is horizontal.", nameof(definitions));
 
-      if(oblicuous > 0)
+      if(obliqueLines > 0)
       {
         // Slopes are averaged as angles folded into [0, π), so steep lines of opposite sign meet
         // near vertical instead of cancelling out. Slopes 1 and -1 give π/4 and 3π/4, which
         // average to π/2, whose tangent is very large.
         var referenceSlope = Math.Tan(definitions.Average(d => d.Slope < 0 ? Math.PI + Math.Atan(d.Slope) : Math.Atan(d.Slope)));
-        var xAux = (double?) definitions.Average(d => d.XIntercept.Value);
+        var xIntercept = definitions.Average(d => d.XIntercept.Value);
 
-        return new LineDefinition(referenceSlope, xIntercept: xAux);
+        return new LineDefinition(referenceSlope, xIntercept: xIntercept);
       }
 
       return LineDefinition.CreateVerticalLine(definitions.Average(d => d.XIntercept.Value));
     }
 
-    if(horizontalLines > 0 && oblicuous == default)
+    if(horizontalLines > 0 && obliqueLines == 0)
       return LineDefinition.CreateHorizontalLine(definitions.Average(d => d.YIntercept.Value));
 
     // With no vertical line, slopes and Y intercepts are averaged directly. Horizontal lines mixed
     // with oblique ones also land here.
-    var xDefault   = definitions.Average(d => d.Slope);
-    var yIntercept = (double?) definitions.Average(d => d.YIntercept.Value);
-    var xInterceptDefault     = default(double?);
-    return new LineDefinition(xDefault, yIntercept, xInterceptDefault);
+    var averageSlope = definitions.Average(d => d.Slope);
+    var yIntercept   = definitions.Average(d => d.YIntercept.Value);
+    return new LineDefinition(averageSlope, yIntercept);
   }
 
 #region geometric determinants
