@@ -461,7 +461,7 @@ public static class GeometryUtilities
   public static double GetFormattedAngleTo360(double angleInDegrees)
   {
     const int lb = 0;
-    const int ub = 360;
+    const int ub = CircleCycleInDegrees;
     // 360 is kept as 360 rather than folded to 0, unlike NormalizeAngle, and 720 becomes 360. Each
     // pass removes one turn, so very large inputs take many passes.
     while(angleInDegrees > ub)
@@ -537,7 +537,7 @@ public static class GeometryUtilities
     // The foot of the perpendicular from point onto the infinite line is found first. It is kept
     // only if it lies within the bounding box of the segment.
     ILineDefinition line  = new LineDefinition(linePointOne, linePointTwo);
-    var perpendicularLine = (ILineDefinition)LineDefinition.CreatePerpendicularLine(point, slope: line.Slope);
+    var perpendicularLine = LineDefinition.CreatePerpendicularLine(point, slope: line.Slope);
     var intersection      = perpendicularLine.GetIntersection(line).Value;
     var basePoints        = new List<PointD> { linePointOne, linePointTwo };
     var minX              = basePoints.Min(p => p.X);
@@ -569,16 +569,16 @@ public static class GeometryUtilities
     if(vectorOne.IsEmpty || vectorTwo.IsEmpty)
       throw new ArgumentException($"Both points must have a valid length.");
 
-    var rectInitPoint            = new Point();
+    var origin                   = new Point();
     var dotProduct               = vectorOne.X * vectorTwo.X + vectorOne.Y * vectorTwo.Y;
-    var distPointOriginToVectorA = GetDistanceBetweenPoints(rectInitPoint, vectorOne);
-    var distPointOriginToVectorB = GetDistanceBetweenPoints(rectInitPoint, vectorTwo);
+    var distPointOriginToVectorA = GetDistanceBetweenPoints(origin, vectorOne);
+    var distPointOriginToVectorB = GetDistanceBetweenPoints(origin, vectorTwo);
     var deltaDistances           = distPointOriginToVectorA * distPointOriginToVectorB;
     // Acos yields [0, π], so the result is 0 to 180 degrees whatever the argument order. (1, 0)
     // and (0, 1) give 90.
-    var angleInRadians           = Math.Acos((double)dotProduct / deltaDistances);
+    var angleInRadians           = Math.Acos(dotProduct / deltaDistances);
     
-    return angleInRadians * HalfCircleCycleInDegrees / Math.PI;
+    return angleInRadians.ToDegrees();
   }
 
   /// <summary>
@@ -616,7 +616,6 @@ public static class GeometryUtilities
       throw new ArgumentException("Could not get point intersection. Line definitions are less than two.", nameof(lines));
 
     var lineDefinitions = GetLineDefinitions(lines);
-    var baseLine        = lineDefinitions.First();
     var intersections   = GetIntersections(lineDefinitions);
 
     // With two segments there is a single intersection, and if it is missing the result is null.
@@ -765,9 +764,7 @@ public static class GeometryUtilities
     var p2y = (int)Math.Round(ydeltaPx, 9) + line.P1.Y;
     var newP2 = new Point(p2x, p2y);
 
-    var newLine = new LineSegment(line.P1, newP2);
-
-    return newLine;
+    return new LineSegment(line.P1, newP2);
   }
 
   public static int GetNextStepRotationDelta(int currentRotation, RotationOrientation orientation, RotationOrientation positiveDirection = RotationOrientation.Clockwise, int angleStep = 45)
