@@ -27,7 +27,7 @@ public class LineDefinition : ILineDefinition, IEquatable<LineDefinition>
     public static LineDefinition CreateHorizontalLine(double yIntercept)
         => new(0, yIntercept: yIntercept);
     public static LineDefinition CreateVerticalLine(double xIntercept)
-        => new(slope: float.PositiveInfinity, xIntercept: xIntercept);
+        => new(slope: double.PositiveInfinity, xIntercept: xIntercept);
     public static LineDefinition CreatePerpendicularLine(Point point, double slope)
         => new(point, GetPerpendicularSlope(slope));
     public static LineDefinition CreatePerpendicularLine(PointD point, double slope)
@@ -63,7 +63,7 @@ public class LineDefinition : ILineDefinition, IEquatable<LineDefinition>
         // Equal X values would divide by zero, so the line is marked vertical instead; two
         // identical points also end up vertical.
         double slope = p2.X == p1.X
-                  ? float.PositiveInfinity
+                  ? double.PositiveInfinity
                   : (p2.Y - p1.Y) / (p2.X - p1.X);
 
         Initialize(p1, slope);
@@ -222,41 +222,41 @@ public class LineDefinition : ILineDefinition, IEquatable<LineDefinition>
             return null;
         }
 
-        double deltaX;
+        double x;
         if (IsVerticalLine)
         {
-            deltaX = XIntercept.Value;
+            x = XIntercept.Value;
         }
         else if (secondLine.IsVerticalLine)
         {
-            deltaX = secondLine.XIntercept.Value;
+            x = secondLine.XIntercept.Value;
         }
         else
         {
             // Equates m1 x + b1 with m2 x + b2; lines y = x and y = -x + 4 meet at x = 2.
-            deltaX = (secondLine.YIntercept.Value - YIntercept.Value) / (Slope - secondLine.Slope);
+            x = (secondLine.YIntercept.Value - YIntercept.Value) / (Slope - secondLine.Slope);
         }
 
-        double deltaY;
+        double y;
         if (IsHorizontalLine)
         {
-            deltaY = YIntercept.Value;
+            y = YIntercept.Value;
         }
         else if (secondLine.IsHorizontalLine)
         {
-            deltaY = secondLine.YIntercept.Value;
+            y = secondLine.YIntercept.Value;
         }
         else if (IsVerticalLine)
         {
             // A vertical line has no Y intercept, so Y must come from the other line.
-            deltaY = secondLine.Slope * deltaX + secondLine.YIntercept.Value;
+            y = secondLine.Slope * x + secondLine.YIntercept.Value;
         }
         else
         {
-            deltaY = Slope * deltaX + YIntercept.Value;
+            y = Slope * x + YIntercept.Value;
         }
 
-        return new(deltaX, deltaY);
+        return new(x, y);
     }
 
     public bool IsEquivalentLine(ILineDefinition comparableLine)
@@ -320,7 +320,7 @@ public class LineDefinition : ILineDefinition, IEquatable<LineDefinition>
             return angle;
         }
 
-        return angle * 180 / Math.PI;
+        return angle.ToDegrees();
     }
 
     public override bool Equals(object? obj) => Equals(obj as LineDefinition);
