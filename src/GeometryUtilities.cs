@@ -8,16 +8,16 @@ namespace IDEA.Mathematics;
 public static class GeometryUtilities
 {
   /// <summary>
-  /// Градусы окружности в геометрии
+  /// Degrees in a full circle.
   /// </summary>
   public const int CircleCycleInDegrees = 360;
   /// <summary>
-  /// Полугрудусы окружности в геометрии
+  /// Degrees in a half circle.
   /// </summary>
   public const int HalfCircleCycleInDegrees = 180;
 
   /// <summary>
-  /// Normaliza un ángulo para mantenerlo dentro del rango de los grados de la circunferencia estándar [0-<see cref="CircleCycleInDegrees"/>]
+  /// Normalizes an angle to keep it within the degrees of a standard circle [0-<see cref="CircleCycleInDegrees"/>).
   /// </summary>
   public static double NormalizeAngle(double angle)
   {
