@@ -573,10 +573,10 @@ public static class GeometryUtilities
     var dotProduct               = vectorOne.X * vectorTwo.X + vectorOne.Y * vectorTwo.Y;
     var distPointOriginToVectorA = GetDistanceBetweenPoints(origin, vectorOne);
     var distPointOriginToVectorB = GetDistanceBetweenPoints(origin, vectorTwo);
-    var deltaDistances           = distPointOriginToVectorA * distPointOriginToVectorB;
+    var lengthProduct            = distPointOriginToVectorA * distPointOriginToVectorB;
     // Acos yields [0, π], so the result is 0 to 180 degrees whatever the argument order. (1, 0)
     // and (0, 1) give 90.
-    var angleInRadians           = Math.Acos(dotProduct / deltaDistances);
+    var angleInRadians           = Math.Acos(dotProduct / lengthProduct);
     
     return angleInRadians.ToDegrees();
   }
